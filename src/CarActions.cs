@@ -6,7 +6,7 @@ public class CarActions : MonoBehaviour
 	private const float SPEED_MULTIPLIER = 2f; // Cuanto más rápido viaja que el coche enemigo
 	private const int FORCE_EXPLOSION = 15000;
 	private const float DISPLACEMENT_MISSILE = 0.25f;
-	public Billboard[] explosions;
+	public CameraFacingBillboard[] explosions;
 
 	private Transform myTransform;
 	private Transform actualTarget;
@@ -102,7 +102,7 @@ public class CarActions : MonoBehaviour
 	void Explode ()
 	{
 		for (int i = 0; i < explosions.Length; i++) {
-			Billboard explosion = explosions [i];
+			CameraFacingBillboard explosion = explosions [i];
 			explosion.gameObject.SetActive (true);
 		}
 	}

@@ -74,7 +74,7 @@ public class CarController : MonoBehaviour
 			// clamped to -1..1.
 			if (keyboardControl)
 				actualMultiplier = Input.GetAxis ("Horizontal");
-			else if (Manager.Instance.control == Manager.ControlMode.Arrows)
+			else if (Manager.Instance.control == Manager.Control.JOYSTICK)
 				actualMultiplier = this.globalArrowValue;
 			else
 				actualMultiplier = Input.acceleration.x;
@@ -118,7 +118,7 @@ public class CarController : MonoBehaviour
 
 	//Actualiza los movimientos de las flechas para el modo de control con flechas.
 	private void UpdateControls() {			
-		if (Manager.Instance.control == Manager.ControlMode.Arrows) {
+		if (Manager.Instance.control == Manager.Control.JOYSTICK) {
 			this.rightArrowValue = this.UpdateRightDirection();
 			this.leftArrowValue = this.UpdateLeftDirection();
 			

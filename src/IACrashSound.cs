@@ -33,19 +33,23 @@ public class IACrashSound : MonoBehaviour {
 		if(collision.gameObject.tag == "Camaro" || collision.gameObject.tag == "Enemy")
 		{
 			audioSource.clip = crashes[indexCrash % NUMBER_OF_CRASHES]; //play consecutively
+			audioSource.Play();
 			indexCrash ++;
 		}
 	}
 
 	void OnEnable()
 	{
+		SaveSettingsIngame.OnFxChanged += SetVolume;
 	}
 	
 	void OnDisable()
 	{
+		SaveSettingsIngame.OnFxChanged -= SetVolume;
 	}
 	
 	public void SetVolume()
 	{
+		audioSource.volume = Manager.Instance.fxVolumen;
 	}
 }

@@ -24,7 +24,7 @@ public class Nitrous : MonoBehaviour {
 	private const float REGULAR_FOV_TIME = 0.4f;
 	
 	/** Nitrous sprites for animation (with the outline black) at the back the car */
-	public Billboard[] nitros;
+	public CameraFacingBillboard[] nitros;
 	
 	/** Multiplier of the speed when the nitro is actived */
 	public float speedMultiplier;
@@ -93,7 +93,7 @@ public class Nitrous : MonoBehaviour {
 	/// </param>
 	private void ShowNitroFire(bool active){
 		for(int i = 0; i < nitros.Length; i++){
-			Billboard b = nitros[i];
+			CameraFacingBillboard b = nitros[i];
 			b.gameObject.SetActive(active);
 		}
 	}
