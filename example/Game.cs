@@ -59,7 +59,11 @@ public static class Game
 					Named(a[2]).SendMessage("OnCollisionEnter", new Collision { gameObject = Named(a[1]) });
 					Named(a[1]).SendMessage("OnCollisionEnter", new Collision { gameObject = Named(a[2]) });
 					break;
+				case "leave":
+					Engine.objects.ToList().ForEach(g => g.SendMessage("OnApplicationPause", true));
+					return Frame();
 				case "push": Named(a[1]).rigidbody.velocity = Vector(a); break;
+				case "spin": Named(a[1]).rigidbody.angularVelocity = Vector(a); break;
 				case "move": Named(a[1]).transform.position = Vector(a); break;
 				case "inspect": return Inspect(Named(a[1]));
 				default: return "unknown command: " + line;
@@ -146,8 +150,10 @@ public static class Game
 		foreach (Component component in go.GetComponents<Component>().Where(c => !(c is Transform)))
 		{
 			text.Append(" | ").Append(component.GetType().Name);
-			foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-				text.Append(' ').Append(field.Name).Append('=').Append(Format(field.GetValue(component)));
+			// Its public fields and states, down to those of the engine's component it is built on (enabled, isPlaying)
+			for (Type type = component.GetType(); type != typeof(Component); type = type.BaseType)
+				foreach (MemberInfo member in type.GetMembers(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(m => m is FieldInfo || m is PropertyInfo))
+					text.Append(' ').Append(member.Name).Append('=').Append(Format(member is FieldInfo ? ((FieldInfo)member).GetValue(component) : ((PropertyInfo)member).GetValue(component)));
 		}
 		return text.ToString();
 	}

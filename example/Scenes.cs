@@ -53,7 +53,7 @@ public static class Scenes
 	public static void Race()
 	{
 		Obj("GameLogic").AddComponent<GameLogic>();
-		GameObject cameraObj = Obj("Main Camera", null, 0, 5, -10);
+		GameObject cameraObj = Obj("MainCamera", null, 0, 5, -10);
 		cameraObj.tag = "MainCamera";
 		cameraObj.AddComponent<Camera>().fieldOfView = 70;
 		SmoothFollowAIM follow = cameraObj.AddComponent<SmoothFollowAIM>();
@@ -198,6 +198,7 @@ public static class Scenes
 		logic.panelGameOver = Panel("PanelGameOver", gui);
 		GameObject over = logic.panelGameOver.gameObject;
 		logic.causeOfDeath = Widget<UILabel>("CauseOfDeath", over);
+		logic.causeOfDeath.text = "your car was destroyed!";
 		logic.dist1 = Widget<UISprite>("Dist1", over);
 		logic.dist2 = Widget<UISprite>("Dist2", over);
 		logic.dist3 = Widget<UISprite>("Dist3", over);

@@ -34,9 +34,9 @@ public class MenuTests : Play
 		Do("tap SettingsButton");
 		Assert.StartsWith("PanelMenu:", Do("key escape"));
 		Assert.StartsWith("PanelConfirmation: YesExit NoExit", Do("key escape"));
-		Assert.StartsWith("PanelMenu:", Do("key escape"));
-		Do("key escape");
 		Assert.StartsWith("PanelMenu:", Do("tap NoExit"));
+		Do("key escape");
+		Assert.StartsWith("PanelMenu:", Do("key escape"));
 		Do("key escape");
 		Do("tap YesExit");
 		Assert.True(Engine.quit);

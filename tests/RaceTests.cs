@@ -97,14 +97,18 @@ public class RaceTests : Play
 	public void SpinPastTheLimitAnglesIsStopped()
 	{
 		Rigidbody body = Get<Rigidbody>("Camaro");
+		Do("spin Camaro 1 0 0");
+		Do("wait 1");
+		Assert.Equal(new Vector3(), body.angularVelocity);
+		Assert.InRange(Obj("Camaro").transform.rotation.eulerAngles.x, 20, 26);
 		Obj("Camaro").transform.rotation = Quaternion.Euler(25, 0, 330);
-		body.angularVelocity = new Vector3(1, 2, 3);
+		Do("spin Camaro 1 2 -3");
 		Do("wait 0.1");
 		Assert.Equal(new Vector3(0, 2, 0), body.angularVelocity);
 		Obj("Camaro").transform.rotation = Quaternion.Euler(350, 0, 10);
-		body.angularVelocity = new Vector3(1, 2, 3);
+		Do("spin Camaro 1 2 -3");
 		Do("wait 0.1");
-		Assert.Equal(new Vector3(1, 2, 3), body.angularVelocity);
+		Assert.Equal(new Vector3(1, 2, -3), body.angularVelocity);
 	}
 
 	[Fact]
@@ -173,6 +177,7 @@ public class RaceTests : Play
 		Assert.False(Obj("Explosion1").activeSelf);
 		Do("wait 0.2");
 		Assert.True(Obj("Explosion1").activeSelf && Obj("Explosion2").activeSelf);
+		Assert.Contains("CauseOfDeath=your car was destroyed!", Do("wait 1"));
 	}
 
 	[Fact]
@@ -185,6 +190,7 @@ public class RaceTests : Play
 			Assert.False(Obj(pickup).activeSelf);
 		}
 		Assert.Equal(1, GameLogic.fuel);
+		Do("enter Camaro Coin");
 		Assert.Equal(1, GameLogic.actualsCoins);
 		Assert.True(Obj("Nitro1").activeSelf);
 		Assert.Equal(1, GameLogic.missiles);
@@ -213,13 +219,13 @@ public class RaceTests : Play
 		Assert.Equal(60, car.maxSpeedAllow);
 		Assert.Equal(300, car.speed);
 		Do("wait 0.3");
-		Assert.Equal(100, Get<Camera>("Main Camera").fieldOfView, 1);
+		Assert.Equal(100, Get<Camera>("MainCamera").fieldOfView, 1);
 		Do("wait 3");
 		Assert.Equal(40, car.maxSpeedAllow);
 		Assert.Equal(150, car.speed);
 		Assert.False(Obj("Nitro1").activeSelf);
 		Do("wait 0.2");
-		Assert.Equal(70, Get<Camera>("Main Camera").fieldOfView, 1);
+		Assert.Equal(70, Get<Camera>("MainCamera").fieldOfView, 1);
 	}
 
 	[Fact]
@@ -283,8 +289,8 @@ public class RaceTests : Play
 	{
 		Do("move Camaro 4 0.5 50");
 		Do("wait 0.02");
-		Assert.Equal(At("Camaro").z - 10, At("Main Camera").z, 3);
-		Assert.Equal(0.4f, At("Main Camera").x, 3);
+		Assert.Equal(At("Camaro").z - 10, At("MainCamera").z, 3);
+		Assert.Equal(0.4f, At("MainCamera").x, 3);
 	}
 
 	[Fact]
@@ -293,7 +299,7 @@ public class RaceTests : Play
 		Do("push Camaro 0 0 0");
 		Transform sign = Engine.objects.First(g => g.activeSelf && g.name.Contains("_")).transform;
 		Do("wait 0.2");
-		Assert.InRange(Vector3.Angle(sign.forward, At("Main Camera") - sign.position), 0, 0.5f);
+		Assert.InRange(Vector3.Angle(sign.forward, At("MainCamera") - sign.position), 0, 0.5f);
 		Quaternion turned = sign.rotation;
 		sign.GetComponent<MeshRenderer>().enabled = false;
 		Do("move Camaro 0 0.5 50");
@@ -398,9 +404,9 @@ public class RaceTests : Play
 	[Fact]
 	public void LeavingTheAppPausesOnceKeepingTheFxVolume()
 	{
-		Obj("GUIIngameLogic").SendMessage("OnApplicationPause", true);
+		Assert.StartsWith("PanelPause: ResumeButton MusicSlider=1 FxSlider=1", Do("leave"));
 		Assert.Equal(0, Time.timeScale);
-		Obj("GUIIngameLogic").SendMessage("OnApplicationPause", true);
+		Do("leave");
 		Assert.Equal(1, GUIIngameLogic.lastFxVol);
 		Assert.StartsWith("PanelHud:", Do("tap ResumeButton"));
 		Assert.Equal(1, Manager.Instance.fxVolumen);
@@ -436,7 +442,7 @@ public class RaceTests : Play
 	[Fact]
 	public void InRaceSettingsAreSavedAndShown()
 	{
-		Do("tap PauseButton");
+		Assert.Contains("MusicSlider=1 FxSlider=1", Do("key escape"));
 		Do("slide FxSlider 0.4");
 		Assert.Equal(0.4f, PlayerPrefs.GetFloat("fxVolumen"));
 		Assert.Contains("ControlAccelerometer=RGBA(0.99, 0.66, 0, 1) ControlJoystick=RGBA(1, 1, 1, 1)", Do("tap ControlAccelerometer"));

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the built-in components the scripts use. Physics is plain (a body
-// moves by its velocity each step; the host sends the trigger and collision messages), rendering
-// only tells what is seen, and sound only keeps its play state.
+// moves by its velocity and turns by its angular velocity each step; the host sends the trigger and
+// collision messages), rendering only tells what is seen, and sound only keeps its play state.
 using System;
 using System.Collections.Generic;
 

@@ -200,5 +200,10 @@ namespace UnityEngine
 	public struct Bounds
 	{
 		public Vector3 size;
+
+		public override string ToString()
+		{
+			return "size " + size;
+		}
 	}
 }

@@ -118,10 +118,10 @@ namespace UnityEngine
 			return Engine.objects.Find(g => g.tag == tag && g.activeInHierarchy);
 		}
 
-		/// <summary>Calls the method of that name, public or private, on each behaviour of this object.</summary>
+		/// <summary>Calls the method of that name, public or private, on each behaviour of an active object.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{
-			foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>()) Engine.Call(behaviour, methodName, value);
+			if (activeInHierarchy) foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>()) Engine.Call(behaviour, methodName, value);
 		}
 	}
 
