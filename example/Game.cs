@@ -44,10 +44,10 @@ public static class Game
 					return Frame();
 				case "tilt": Input.acceleration = new Vector3(Number(a[1]), 0, 0); break;
 				case "slide":
-					Named(a[1]).SendMessage("OnPress", true);
+					string refused = Touch(a[1], true);
+					if (refused != null) return refused;
 					Named(a[1]).GetComponent<UISlider>().value = Number(a[2]);
-					Named(a[1]).SendMessage("OnPress", false);
-					return Frame();
+					return Touch(a[1], false) ?? Frame();
 				case "enter":
 				case "stay":
 				case "exit":
