@@ -103,6 +103,8 @@ public class CrashManager : MonoBehaviour {
 			{
 				//Actualizamos coordenadas.
 				go.transform.position = targetCar.position;
+				//Lo hacemos hijo del coche, asi StopCrash lo encuentra por su padre.
+				go.transform.parent = targetCar;
 				//Lo activamos
 				go.SetActive(true);
 				//Asignamos el sonido que queremos reproducir.

@@ -9,14 +9,14 @@ public class Follower : MonoBehaviour
 	
 	void Start()
 	{
-		// FindWithTag returns null when no object has the tag, so .transform throws before the
-		// check below can log.
-		car = GameObject.FindWithTag ("Camaro").transform;
+		GameObject carObject = GameObject.FindWithTag ("Camaro");
 		
-		if(!car)
+		if(!carObject)
 		{
 			Debug.LogError("No se ha encontrado el coche del player buscado por su tag");
+			return;
 		}
+		car = carObject.transform;
 		
 		myTransform = transform;
 		

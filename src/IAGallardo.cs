@@ -105,9 +105,10 @@ public class IAGallardo : MonoBehaviour
 		{
 			aimer.RemoveCar(myTransform);
 			// SetActive(false) fires OnDisable at once, which clears destroyMe too; the next line
-			// keeps the flag false either way.
+			// keeps the flag false either way. The inactive car starts no motor.
 			gameObject.SetActive(false);
 			destroyMe = false;
+			return;
 		}
 
 		if(!isCrashed)

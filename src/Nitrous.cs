@@ -58,9 +58,9 @@ public class Nitrous : MonoBehaviour {
 	/// </summary>
 	public void CollectedNitrous(){
 		ShowNitroFire(true);
-		// This multiplies the current limit, so a second pickup during an active nitro stacks the
-		// multiplier. FinishedNitrous resets the limit to the value captured in Start.
-		controller.maxSpeedAllow *= speedMultiplier;
+		// Multiplies the limit captured in Start, so a second pickup during an active nitro only
+		// restarts its timer. FinishedNitrous resets the limit to that value.
+		controller.maxSpeedAllow = maxSpeed * speedMultiplier;
 		controller.speed = NITROUS_TORQUE;
 
 		//Cambia el fov del main camera

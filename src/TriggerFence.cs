@@ -65,10 +65,11 @@ public class TriggerFence : MonoBehaviour
 		{	
 			//Informamos de que tiene que empujarlo suavemente con una máxima velocidad de LATERAL_SPEED * segundo
 			//para que el trigger no se enganche y lo saque al cabo rápido hacia su carril correspondiente.
-			other.gameObject.rigidbody.AddForce(Vector3.right * sense * LATERAL_SPEED, ForceMode.VelocityChange);
+			if(other.gameObject.rigidbody.velocity.x * sense < LATERAL_SPEED)
+				other.gameObject.rigidbody.AddForce(Vector3.right * sense * LATERAL_SPEED, ForceMode.VelocityChange);
 	
-			//Informamos de que tiene que modificar su ángulo rapidamente.
-			Quaternion targetRotation = Quaternion.LookRotation(-Vector3.forward + other.gameObject.transform.position);
+			//Informamos de que tiene que modificar su ángulo rapidamente, de vuelta a la carretera.
+			Quaternion targetRotation = Quaternion.LookRotation(Vector3.forward);
 			other.gameObject.transform.rotation = Quaternion.Slerp(other.gameObject.transform.rotation, targetRotation, Time.deltaTime * DAMPER_ROTATION);
 				
 		}

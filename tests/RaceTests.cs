@@ -218,6 +218,9 @@ public class RaceTests : Play
 		Do("enter Camaro NitroPickup");
 		Assert.Equal(60, car.maxSpeedAllow);
 		Assert.Equal(300, car.speed);
+		Obj("NitroPickup").SetActive(true);
+		Do("enter Camaro NitroPickup");
+		Assert.Equal(60, car.maxSpeedAllow);
 		Do("wait 0.3");
 		Assert.Equal(100, Get<Camera>("MainCamera").fieldOfView, 1);
 		Do("wait 3");
@@ -247,6 +250,14 @@ public class RaceTests : Play
 		Assert.False(Get<IAGallardo>("Enemy2").isCrashed);
 		Assert.Equal(0, Obj("Enemy2").layer);
 		Assert.Equal(new Vector3(0, 0.5f, 0), At("Enemy2"));
+		Obj("Enemy2").SetActive(true);
+		Get<IAGallardo>("Enemy2").destroyMe = true;
+		Do("wait 0.02");
+		Assert.False(Obj("Enemy2").activeSelf);
+		Assert.DoesNotContain(Engine.objects, g => g.name.StartsWith("MotorSound") && g.activeSelf && g.transform.parent == Obj("Enemy2").transform);
+		Obj("Enemy2").SetActive(true);
+		Do("wait 0.02");
+		Assert.Contains(Engine.objects, g => g.name.StartsWith("MotorSound") && g.activeSelf && g.transform.parent == Obj("Enemy2").transform);
 	}
 
 	[Fact]
@@ -269,7 +280,9 @@ public class RaceTests : Play
 	{
 		Do("enter Camaro AirFence");
 		Do("stay Camaro AirFence");
+		Do("stay Camaro AirFence");
 		Assert.Equal(1, Get<Rigidbody>("Camaro").velocity.x);
+		Assert.InRange(Vector3.Angle(Obj("Camaro").transform.forward, Vector3.forward), 0, 0.5f);
 		Assert.True(Get<CarController>("Camaro").isControllable);
 		Assert.Equal(1, GameLogic.health);
 	}
