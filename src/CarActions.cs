@@ -102,8 +102,7 @@ public class CarActions : MonoBehaviour
 	void Explode ()
 	{
 		for (int i = 0; i < explosions.Length; i++) {
-			CameraFacingBillboard explosion = explosions [i];
-			explosion.gameObject.SetActive (true);
+			explosions [i].gameObject.SetActive (true);
 		}
 	}
 }

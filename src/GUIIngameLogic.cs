@@ -512,6 +512,6 @@ public class GUIIngameLogic : MonoBehaviour {
 	private bool isPaused(){
 		// The game counts as paused only when timeScale is exactly 0, which covers both the pause
 		// panel and the game-over panel.
-		return Time.timeScale == 0 ? true : false;
+		return Time.timeScale == 0;
 	}
 }

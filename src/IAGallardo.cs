@@ -85,7 +85,7 @@ public class IAGallardo : MonoBehaviour
 	void Start()
 	{
 		//Guardamos este GO en su caja para poderlo controlar al ser capturado por el Aimer.
-		aimer = GameObject.Find("Aimer").GetComponent<Aimer>();
+		aimer = GameObject.Find(Aimer.NAME_GAME_OBJECT_AIMER).GetComponent<Aimer>();
 		
 		myTransform = transform;
 		

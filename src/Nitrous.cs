@@ -93,8 +93,7 @@ public class Nitrous : MonoBehaviour {
 	/// </param>
 	private void ShowNitroFire(bool active){
 		for(int i = 0; i < nitros.Length; i++){
-			CameraFacingBillboard b = nitros[i];
-			b.gameObject.SetActive(active);
+			nitros[i].gameObject.SetActive(active);
 		}
 	}
 }
